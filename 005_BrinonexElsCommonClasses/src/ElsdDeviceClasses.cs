@@ -1,0 +1,158 @@
+using System;
+
+namespace Brinonex.Els.CommonClasses
+{
+    /// <summary>
+    /// Bit flags; one status word can hold several at once, so test them with bitwise AND.
+    /// </summary>
+    [Flags]
+    public enum g_DeviceStatus
+    {
+        LASER_ON = 0x00000001,
+        GAS_FLOW_ON = 0x00000002,
+        GAS_PRESSURE_LOW = 0x00000004,
+        CASE_FAN_ON = 0x00000008,
+        LINE_VOLTAGE_120V = 0x00000010,
+        HEATER_LOWER_DRIFT_ON = 0x00000020,
+        HEATER_UPPER_DRIFT_ON = 0x00000040,
+        HEATER_3_ON = 0x00000080,
+        HEATER_4_ON = 0x00000100,
+        HEATER_OPTICS_ON = 0x00000200,
+        HEATER_LOWER_DRIFT_DRAW = 0x00000400,
+        HEATER_UPPER_DRIFT_DRAW = 0x00000800,
+        HEATER_3_DRAW = 0x00001000,
+        HEATER_4_DRAW = 0x00002000,
+        HEATER_OPTICS_DRAW = 0x00004000,
+        INPUT_STANDBY = 0x00008000,
+        INPUT_AUTO_ZERO = 0x00010000,
+        INPUT_START = 0x00020000,
+        INPUT_GAS_SHUTOFF = 0x00040000,
+        OUTPUT_FAULT_RELAY = 0x00080000,
+        OUTPUT_EXT_RELAY = 0x00100000,
+        OUTPUT_GAIN_LOW = 0x00200000,
+        KEYPAD_LOCKED = 0x00400000,
+    };
+
+    public enum g_ModelVersion
+    {
+        _FIRST = 0,
+        PL_ELSD_2100 = 0,
+        PL_ELSD_2100_ICE = 1,
+        _LAST = 1,
+    };
+
+    public enum g_Heater
+    {
+        _FIRST = 0,
+        LOWER_DRIFT = 0,
+        UPPER_DRIFT = 1,
+        CHANNEL_3 = 2,
+        CHANNEL_4 = 3,
+        OPTICS = 4,
+        _LAST = 4,
+    }
+
+    /// <summary>
+    /// Ranges group the IDs: below 500 device, 500 to 999 method, 1000 and up config. New members
+    /// after a set value count up from it.
+    /// </summary>
+    public enum g_NumberParamID
+    {
+        //DEVICE Params
+        DEV_NUM_DUMMY1,
+        DEV_NUM_DUMMY2,
+
+        //METHOD Params
+        MTH_NUM_SIG_RUNTIME = 500,
+        MTH_NUM_SIG_ACQUIRE = 510,
+        MTH_NUM_SIG_DELAYTIME = 520,
+        MTH_NUM_SIG_FREQUENCE = 530,
+        MTH_NUM_CURVE_RUNTIME = 600,
+        MTH_NUM_CURVE_FREQUENCE = 610,
+
+        MTH_NUM_DUMMY = 900,
+
+        //CONFIG Params
+        CFG_NUM_SIG_SLOPE		= 1000,
+        CFG_NUM_CURVE_SLOPE = 1100,
+        CFG_NUM_DUMMY = 1400
+    }
+
+    public enum g_PressureUnit
+    {
+        _FIRST = 0,
+        BAR = 0,
+        PASCAL = 1,
+        PSI = 2,
+        /// <summary>
+        /// _LAST is 3 while the last named unit is 2, so a loop up to _LAST also reaches a value
+        /// with no name.
+        /// </summary>
+        _LAST = 3,
+    };
+
+    public enum g_RawDataID
+    {
+        _FIRST = 0,
+        VOLTAGE = 0,
+        NEBULIZER_TEMPERATURE = 1,
+        EVAPORATOR_TEMPERATURE = 2,
+        EVAPORATOR_GAS_FLOW = 3,
+        SMOOTH_WIDTH = 4,
+        PMT_GAIN = 5,
+        LED_INTENSITY = 6,
+        _LAST = 6,
+    };
+
+    /// <summary>
+    /// The EventID enum defines constants for Event IDs
+    /// </summary>
+    public enum g_AsyncEventId
+    {
+        ON_REGISTER_RAW_DATA = 0,
+        ON_UNREGISTER_RAW_DATA = 1,
+        ON_RAW_DATA = 2,
+        ON_STATE_CHANGE = 3,
+        ON_STATUS = 4,
+        ON_LOGGING = 5,
+    }
+
+    /// <summary>
+    /// Members after the first count up from 90001 in the order listed, so putting in a new member
+    /// shifts all the later numbers.
+    /// </summary>
+    public enum g_OnMCCommand
+    {
+        GETMASTERSTOPTIME = 90001,
+        DEVICECONNECTEDONCE,
+        CP_REQUEST,
+        CP_GET_STRING,
+        CP_GET_NUMBER,
+        CP_REMOVE_VARIABLE,
+        CP_REMOVE_MACRO,
+        CP_REMOVE_FUNCTION,
+        CP_REMOVE_COMMAND,
+    };
+
+    /// <summary>
+    /// GETDEVICECONNECTEDONCE starts a new range at 80001; EDITMETHOD follows it as 80002.
+    /// </summary>
+    public enum g_DoMCommand
+    {
+        SET_DATAMODE = 1,
+        SET_TRIGGERTYPE,
+        GOTO_STANDBY,
+        GETDEVICECONNECTEDONCE = 80001,
+        EDITMETHOD,
+    };
+
+    public enum g_DoOperation
+    {
+        ONAUTOZERO = 20001,
+    };
+
+    public enum g_ExecuteUICommand
+    {
+        SET_DRIVER_TYPE_RC = 40001,
+    };
+}
