@@ -373,7 +373,7 @@ namespace Ixlabex.DevDrvModuleControlInterop
 			m_IDevDrvGenericModuleControlEvents.OnLogging			+= new OnLoggingEventHandler(this.OnLogging);
 			m_IDevDrvGenericModuleControlEvents.OnStatus			+= new OnStatusEventHandler(this.OnStatus);
 			m_IDevDrvGenericModuleControlEvents.OnStateChange		+= new OnStateChangeEventHandler(this.OnStateChange);
-			m_IDevDrvGenericModuleControlEvents.OnCommand			+= new OnCommandEventHandler(this.OnCommand);
+			m_IDevDrvGenericModuleControlEvents.OnCommand			+= new Ixlabex.DevDrvIF.ModuleControl.OnCommandEventHandler(this.OnCommand);
 
 			// True means the type was found, instantiated, cast and wired. A missing file or a
 			// failed cast throws instead of returning false.

@@ -67,4 +67,14 @@ namespace Brinonex.Els.CommonClasses
         OPERATIONAL = 1,
         _LAST = 1,
     };
+
+    /// <summary>
+    /// One acquired data point: the detector value and its time in ms from the buffer start.
+    /// </summary>
+    public struct Sample
+    {
+        public int iY;
+        public uint uiX;
+        public System.DateTime dtX;
+    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.Resources;
 using System.Windows.Forms;
+using Brinonex.Utils;
 
 namespace Brinonex.Els.CommonClasses
 {
