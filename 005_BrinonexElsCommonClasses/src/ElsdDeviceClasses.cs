@@ -155,4 +155,141 @@ namespace Brinonex.Els.CommonClasses
     {
         SET_DRIVER_TYPE_RC = 40001,
     };
+
+    /// <summary>
+    /// Raw-data type of the detector signal channel (an EnumRawDataType value).
+    /// </summary>
+    public enum g_MethodParamsStoreDetectorSignal
+    {
+        enMAIN = Ixlabex.DevDrvIF.Common.EnumRawDataType.TYPE_INTENSITY,
+    };
+
+    /// <summary>
+    /// Raw-data types (EnumRawDataType values) the channels are registered and sent with; a
+    /// channel's data must carry the type it was registered with.
+    /// </summary>
+    public enum g_AsyncEventDataType
+    {
+        enSIGNAL = g_MethodParamsStoreDetectorSignal.enMAIN,
+        enUDC1 = Ixlabex.DevDrvIF.Common.EnumRawDataType.TYPE_TEMPERATURE,
+        enNEBUTEMP = enUDC1,
+        enEVAPTEMP = enUDC1,
+        enGAIN = enUDC1,
+        enLIGHT = enUDC1,
+        enPRESSURE = Ixlabex.DevDrvIF.Common.EnumRawDataType.TYPE_PRESSURE,
+        enEVAPFLOWRATE = enPRESSURE,
+        enDURATION = Ixlabex.DevDrvIF.Common.EnumRawDataType.TYPE_UNKNOWN,
+    };
+
+    /// <summary>
+    /// Bits of status byte 0 not read elsewhere (1 run, 2 error, 4 ready, 16 ICE model, 32 fallback rate).
+    /// </summary>
+    public enum g_DGT10DeviceStates
+    {
+        enSIGNAL_READBACK = 0x08,
+    };
+
+    /// <summary>
+    /// Parameter ids of GetNumberParam and GetStringParam: method entries from 500, general
+    /// entries from 600, raw-data slopes from 1000, configuration texts from 0 and units from 1100.
+    /// </summary>
+    public enum g_Param
+    {
+        enMethodParams__Stoptime__dValue = 500,
+        enMethodParams__Stoptime__dDefaultValue,
+        enMethodParams__Stoptime__dLowerLimit,
+        enMethodParams__Stoptime__dUpperLimit,
+        enMethodParams__Stoptime__uiEntryEnabled,
+        enMethodParams__Stoptime__dStepWidth,
+        enMethodParams__Stoptime__uiLongEntry,
+        enMethodParams__Stoptime__uiDigits,
+        enMethodParams__Stoptime__uiEditType,
+        enMethodParams__Stoptime__uiDisplayFormat,
+        enMethodParams__UseMasterStoptime__dValue,
+        enMethodParams__UseMasterStoptime__dDefaultValue,
+        enMethodParams__UseMasterStoptime__dLowerLimit,
+        enMethodParams__UseMasterStoptime__dUpperLimit,
+        enMethodParams__UseMasterStoptime__uiEntryEnabled,
+        enMethodParams__UseMasterStoptime__dStepWidth,
+        enMethodParams__UseMasterStoptime__uiLongEntry,
+        enMethodParams__UseMasterStoptime__uiDigits,
+        enMethodParams__UseMasterStoptime__uiEditType,
+        enMethodParams__UseMasterStoptime__uiDisplayFormat,
+        enMethodParams__Posttime__dValue,
+        enMethodParams__Posttime__dDefaultValue,
+        enMethodParams__Posttime__dLowerLimit,
+        enMethodParams__Posttime__dUpperLimit,
+        enMethodParams__Posttime__uiEntryEnabled,
+        enMethodParams__Posttime__dStepWidth,
+        enMethodParams__Posttime__uiLongEntry,
+        enMethodParams__Posttime__uiDigits,
+        enMethodParams__Posttime__uiEditType,
+        enMethodParams__Posttime__uiDisplayFormat,
+        enMethodParams__UsePosttime__dValue,
+        enMethodParams__UsePosttime__dDefaultValue,
+        enMethodParams__UsePosttime__dLowerLimit,
+        enMethodParams__UsePosttime__dUpperLimit,
+        enMethodParams__UsePosttime__uiEntryEnabled,
+        enMethodParams__UsePosttime__dStepWidth,
+        enMethodParams__UsePosttime__uiLongEntry,
+        enMethodParams__UsePosttime__uiDigits,
+        enMethodParams__UsePosttime__uiEditType,
+        enMethodParams__UsePosttime__uiDisplayFormat,
+        enGeneralParams__MaxRunTime__dValue = 600,
+        enGeneralParams__MaxRunTime__dDefaultValue,
+        enGeneralParams__MaxRunTime__dLowerLimit,
+        enGeneralParams__MaxRunTime__dUpperLimit,
+        enGeneralParams__MaxRunTime__uiEntryEnabled,
+        enGeneralParams__MaxRunTime__dStepWidth,
+        enGeneralParams__MaxRunTime__uiLongEntry,
+        enGeneralParams__MaxRunTime__uiDigits,
+        enGeneralParams__MaxRunTime__uiEditType,
+        enGeneralParams__MaxRunTime__uiDisplayFormat,
+        enGeneralParams__UpdateInterval__dValue,
+        enGeneralParams__UpdateInterval__dDefaultValue,
+        enGeneralParams__UpdateInterval__dLowerLimit,
+        enGeneralParams__UpdateInterval__dUpperLimit,
+        enGeneralParams__UpdateInterval__uiEntryEnabled,
+        enGeneralParams__UpdateInterval__dStepWidth,
+        enGeneralParams__UpdateInterval__uiLongEntry,
+        enGeneralParams__UpdateInterval__uiDigits,
+        enGeneralParams__UpdateInterval__uiEditType,
+        enGeneralParams__UpdateInterval__uiDisplayFormat,
+        enRAWDATAPARAMS_SIGNAL__dSlope = 1000,
+        enRAWDATAPARAMS_SIGNAL9__dSlope,
+        enRAWDATAPARAMS_SIGNAL8__dSlope,
+        enRAWDATAPARAMS_SIGNAL7__dSlope,
+        enRAWDATAPARAMS_SIGNAL6__dSlope,
+        enRAWDATAPARAMS_SIGNAL5__dSlope,
+        enRAWDATAPARAMS_SIGNAL4__dSlope,
+        enRAWDATAPARAMS_SIGNAL3__dSlope,
+        enRAWDATAPARAMS_SIGNAL2__dSlope,
+        enRAWDATAPARAMS_SIGNAL1__dSlope,
+        enRAWDATAPARAMS_NEBUTEMP__dSlope,
+        enRAWDATAPARAMS_EVAPTEMP__dSlope,
+        enRAWDATAPARAMS_EVAPFLOWRATE__dSlope,
+        enRAWDATAPARAMS_SMOOTHDURATION__dSlope,
+        enRAWDATAPARAMS_GAIN__dSlope,
+        enRAWDATAPARAMS_LIGHT__dSlope,
+        enRAWDATAPARAMS_SIGNAL10__dSlope,
+        enRAWDATAPARAMS_BACKPRESSURE__dSlope,
+        enRAWDATAPARAMS_DELTAT__dSlope,
+        enRAWDATAPARAMS_EVAPSMOOTHDURATION__dSlope,
+        enConfiguration__SerialNumber__sValue = 0,
+        enConfiguration__FirmwareRevision__sValue,
+        enConfiguration__ModelVersion__sValue,
+        enRAWDATAPARAMS_SIGNAL__sUnit = 1100,
+        enRAWDATAPARAMS_NEBUTEMP__sUnit,
+        enRAWDATAPARAMS_EVAPTEMP__sUnit,
+        enRAWDATAPARAMS_EVAPFLOWRATE__sUnit,
+        enRAWDATAPARAMS_SMOOTHDURATION__sUnit,
+        enRAWDATAPARAMS_GAIN__sUnit,
+        enRAWDATAPARAMS_LIGHT__sUnit,
+        enRAWDATAPARAMS_SIGNAL1__sUnit,
+        enRAWDATAPARAMS_SIGNAL2__sUnit,
+        enRAWDATAPARAMS_BACKPRESSURE__sUnit,
+        enRAWDATAPARAMS_DELTAT__sUnit,
+        enRAWDATAPARAMS_SIGNAL9__sUnit,
+        enRAWDATAPARAMS_SIGNAL10__sUnit,
+    };
 }

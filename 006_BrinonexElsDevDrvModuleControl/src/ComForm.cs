@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Ixlabex.DevDrvIF.Common;
 
 namespace Brinonex.Els.DevDrvModuleControl
 {
@@ -422,13 +423,13 @@ namespace Brinonex.Els.DevDrvModuleControl
             // to 120. 0 is accepted for all.
             switch ((int)g_ModuleControl.m_Config.ModelVersion.dValue)
             {
-                case (int)CommonClasses.g_ModelVersion.m08:
+                case (int)CommonClasses.g_ModelVersion.PL_ELSD_2100_ICE:
                     if (0 != iTemp && (10 > iTemp || 80 < iTemp))
                     {
                         return false;
                     }
                     break;
-                case (int)CommonClasses.g_ModelVersion.m09:
+                case (int)CommonClasses.g_ModelVersion.PL_ELSD_2100:
                 default:
                     if (0 != iTemp && (25 > iTemp || 120 < iTemp))
                     {
@@ -609,7 +610,7 @@ namespace Brinonex.Els.DevDrvModuleControl
                     switch (m_cReplyCode)
                     {
                         case ACK:
-                            g_ModuleControl.FireLogging((int)DevDrvModuleControlCls.LogLevel.Informational,
+                            g_ModuleControl.FireLogging((int)EnumLogType.Information,
                                                      g_ModuleControl.rm.res.GetString("res_Autozero_succeeded"), 0);
                             return true;
 
@@ -1019,7 +1020,7 @@ namespace Brinonex.Els.DevDrvModuleControl
                 // set.
                 if (!errorMessage.Equals(g_ModuleControl.rm.res.GetString("res_Error_on_CMD_GetNebulizerProgrammedTemperature")))
                 {
-                        g_ModuleControl.FireLogging((int)DevDrvModuleControlCls.LogLevel.Error, errorMessage, 0);
+                        g_ModuleControl.FireLogging((int)EnumLogType.Error, errorMessage, 0);
                 }
                 // The flag is sticky. From now on every command except the buffer commands returns
                 // false at once, until a buffer read gets a reply.

@@ -25,7 +25,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 		public event OnLoggingEventHandler OnLogging;
 		public event OnStatusEventHandler OnStatus;
 		public event OnStateChangeEventHandler OnStateChange;
-		public event OnCommandEventHandler OnCommand;
+		public event Ixlabex.DevDrvIF.ModuleControl.OnCommandEventHandler OnCommand;
 
 		protected static TraceSource m_objTraceSource;
 		protected static TraceSource m_objTraceSourceData;
@@ -588,13 +588,13 @@ namespace Brinonex.Els.DevDrvModuleControl
 								// retrying.
 								if (m_ComForm.m_bCommunicationError)
 								{
-									FireStateChange(EnumDeviceRunStates.deviceRunStateSTOP, EnumDeviceReadyStates.deviceReadyStateNOT_READY, EnumDeviceErrorStates.deviceErrorStateERROR, EnumDeviceConnectionStates.deviceConnectionStateDISCONNECTED, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
+									FireStateChange(EnumDeviceRunStates.RPrerun, EnumDeviceReadyStates.NotReady, EnumDeviceErrorStates.Error, EnumDeviceConnectionStates.Offline, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
 									return true;
 								}
 								string sSet = GetXMLSettings(1);
 								// Tells the host the connection is up, passing the configuration
 								// XML; any reply other than the command id only logs a warning.
-								bool bSuccess = OnCommand(90002, ref sSet, ref sCMD, ref sCMD, ref sCMD, out iRet);
+								OnCommand(90002, ref sSet, ref sCMD, ref sCMD, ref sCMD, out iRet);
 								if (iRet != 90002)
 								{
 									OnLogging(2, rm.res.GetString("res_Notification_of_connection_failed"), 1);
@@ -609,8 +609,8 @@ namespace Brinonex.Els.DevDrvModuleControl
 										m_ComForm.LockKeypad(1);
 									m_ComForm.ResetBuffer();
 
-									m_Control.m_OperationMode.dValue = (int)g_LM2007OperationMode.enSTANDBY;
-									m_ComForm.SetOperationalMode((int)g_LM2007OperationMode.enSTANDBY);
+									m_Control.m_OperationMode.dValue = (int)g_OperationalMode.STANDBY;
+									m_ComForm.SetOperationalMode((int)g_OperationalMode.STANDBY);
 								}
 								else
 								{
@@ -624,7 +624,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							}
 							else
 							{
-								FireStateChange(EnumDeviceRunStates.deviceRunStateSTOP, EnumDeviceReadyStates.deviceReadyStateNOT_READY, EnumDeviceErrorStates.deviceErrorStateERROR, EnumDeviceConnectionStates.deviceConnectionStateDISCONNECTED, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
+								FireStateChange(EnumDeviceRunStates.RPrerun, EnumDeviceReadyStates.NotReady, EnumDeviceErrorStates.Error, EnumDeviceConnectionStates.Offline, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
 							}
 						}
 						else
@@ -647,7 +647,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 					catch (Exception e)
 					{
 						string sMessage = e.Message;
-						FireStateChange(EnumDeviceRunStates.deviceRunStateSTOP, EnumDeviceReadyStates.deviceReadyStateNOT_READY, EnumDeviceErrorStates.deviceErrorStateERROR, EnumDeviceConnectionStates.deviceConnectionStateDISCONNECTED, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
+						FireStateChange(EnumDeviceRunStates.RPrerun, EnumDeviceReadyStates.NotReady, EnumDeviceErrorStates.Error, EnumDeviceConnectionStates.Offline, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
 					}
 
 					return true;
@@ -684,10 +684,10 @@ namespace Brinonex.Els.DevDrvModuleControl
 				{
 					lock (m_Lock)
 					{
-						if ((int)m_Method.m_MethodParams.StandbyAfterSequence.dValue == (int)g_MethodParamsStandbyAfterSequence.enYES)
+						if ((int)m_Method.m_MethodParams.StandbyAfterSequence.dValue == (int)g_BooleanState.True)
 						{
-							m_Control.m_OperationMode.dValue = (int)g_LM2007OperationMode.enSTANDBY;
-							m_ComForm.SetOperationalMode((int)g_LM2007OperationMode.enSTANDBY);
+							m_Control.m_OperationMode.dValue = (int)g_OperationalMode.STANDBY;
+							m_ComForm.SetOperationalMode((int)g_OperationalMode.STANDBY);
 						}
 
 						m_bSequenceIsRunning = false;
@@ -717,13 +717,13 @@ namespace Brinonex.Els.DevDrvModuleControl
 							return true;
 
 						bool bResult = true;
-						bResult &= m_ComForm.SetOperationalMode((int)g_LM2007OperationMode.enRUN);
+						bResult &= m_ComForm.SetOperationalMode((int)g_OperationalMode.OPERATIONAL);
 						if (!DEBUG && !bResult)
 							return false;
 
 						double dMethodStopTime = 0;
 						bool bUseMasterStoptime;
-						if ((int)m_Method.m_MethodParams.UseMasterStoptime.dValue == (int)g_MethodParamsUseMasterStoptime.enYES)
+						if ((int)m_Method.m_MethodParams.UseMasterStoptime.dValue == (int)g_BooleanState.True)
 						{
 							bUseMasterStoptime = true;
 						}
@@ -737,10 +737,10 @@ namespace Brinonex.Els.DevDrvModuleControl
 						{
 							int iServiceRC = 0;
 							string sServiceCmd = "", sServiceSet = "", sServiceGet = "", sServiceAck = "";
-							bool bSuccess = OnCommand((int)enReservedCommand.enGetMasterStoptime, ref sServiceCmd, ref sServiceSet, ref sServiceGet, ref sServiceAck, out iServiceRC);
+							OnCommand((int)g_OnMCCommand.GETMASTERSTOPTIME, ref sServiceCmd, ref sServiceSet, ref sServiceGet, ref sServiceAck, out iServiceRC);
 							// Needs the reserved id echoed back and a non-empty stop time; the
 							// value is parsed with invariant culture.
-							if (!(iServiceRC == (int)enReservedCommand.enGetMasterStoptime && sServiceCmd != ""))
+							if (!(iServiceRC == (int)g_OnMCCommand.GETMASTERSTOPTIME && sServiceCmd != ""))
 							{
 								return false;
 							}
@@ -758,7 +758,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							m_RunHandling.dStopTime = dMethodStopTime;
 						}
 
-						if ((int)m_Method.m_MethodParams.UsePosttime.dValue == (int)g_MethodParamsUsePosttime.enYES)
+						if ((int)m_Method.m_MethodParams.UsePosttime.dValue == (int)g_BooleanState.True)
 						{
 							m_RunHandling.dPostTime = m_Method.m_MethodParams.Posttime.dValue;
 						}
@@ -767,7 +767,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							m_RunHandling.dPostTime = 0;
 						}
 
-						m_Status.m_States.ReadyState.dValue = (int)g_GenericDeviceReadyStates.enPREPARING_RUN;
+						m_Status.m_States.ReadyState.dValue = (int)EnumDeviceReadyStates.NotReady;
 						FireStateChange();
 
 						return true;
@@ -809,7 +809,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 						return true;
 
 					// A second start during a running run is ignored.
-					if ((int)g_GenericDeviceRunStates.enRUNNING == m_Status.m_States.RunState.dValue)
+					if ((int)EnumDeviceRunStates.RRun == m_Status.m_States.RunState.dValue)
 						return true;
 
 					lock (m_Lock)
@@ -860,13 +860,13 @@ namespace Brinonex.Els.DevDrvModuleControl
 				{
 					lock (m_Lock)
 					{
-						switch ((g_Command)iCommandID)
+						switch (iCommandID)
 						{
-							case g_Command.enStartDataAcquisition:
+							case (int)g_DoMCommand.SET_DATAMODE:
 								m_bDataMode = true;
 								break;
 
-							case g_Command.enAutoAdjustPressure:
+							case (int)g_DoMCommand.SET_TRIGGERTYPE:
 								if ("EXTERNAL" == sParam1.ToUpper())
 								{
 								}
@@ -875,7 +875,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 								}
 								break;
 
-							case (g_Command)enReservedCommand.enGetMasterConnectionStatus:
+							case (int)g_DoMCommand.GETDEVICECONNECTEDONCE:
 								if (!m_bConnectedOnce)
 								{
 									iReturnCode = 0;
@@ -886,7 +886,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 								}
 								break;
 
-							case (g_Command)enReservedCommand.enLock:
+							case (int)g_DoMCommand.EDITMETHOD:
 								m_bEditMethod = true;
 								if (bRet)
 								{
@@ -898,15 +898,15 @@ namespace Brinonex.Els.DevDrvModuleControl
 								}
 								break;
 
-							case g_Command.enAutozero:
-								if ((int)g_GenericDeviceRunStates.enRUNNING != m_Status.m_States.RunState.dValue)
+							case (int)g_DoOperation.ONAUTOZERO:
+								if ((int)EnumDeviceRunStates.RRun != m_Status.m_States.RunState.dValue)
 								{
 									Autozero();
-									iReturnCode = (int)g_Command.enAutozero;
+									iReturnCode = (int)g_DoOperation.ONAUTOZERO;
 								}
 								else
 								{
-									iReturnCode = -(int)g_Command.enAutozero;
+									iReturnCode = -(int)g_DoOperation.ONAUTOZERO;
 								}
 								break;
 
@@ -970,7 +970,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 								if (m_bSilentMode)
 									dRetVal = 0;
 								else
-									dRetVal = (int)g_MethodParamsUseMasterStoptime.enYES;
+									dRetVal = (int)g_BooleanState.True;
 								break;
 
 							case g_Param.enMethodParams__Posttime__dValue:
@@ -1190,7 +1190,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 					{
 						Report objReport = new Report();
 
-						sRet = objReport.GetReport(iReportType, GetXMLSettings((int)g_XMLType.MethodSettings));
+						sRet = objReport.GetReport(iReportType, GetXMLSettings((int)EnumXmlSettingsID.METHOD));
 					}
 				}
 				catch (Exception e)
@@ -1237,10 +1237,10 @@ namespace Brinonex.Els.DevDrvModuleControl
 					// in m_Status.
 					if (m_bSilentMode)
 					{
-						eDeviceRunState = EnumDeviceRunStates.deviceRunStateSTOP;
-						eDeviceReadyState = EnumDeviceReadyStates.deviceReadyStateREADY;
-						eDeviceErrorState = EnumDeviceErrorStates.deviceErrorStateOK;
-						eDeviceConnectionState = EnumDeviceConnectionStates.deviceConnectionStateCONNECTED;
+						eDeviceRunState = EnumDeviceRunStates.RPrerun;
+						eDeviceReadyState = EnumDeviceReadyStates.Ready;
+						eDeviceErrorState = EnumDeviceErrorStates.NoError;
+						eDeviceConnectionState = EnumDeviceConnectionStates.Online;
 						sShortText = "Silent Mode";
 						sLongText = "Silent Mode: No data will be acquired";
 						dRunTime = 0;
@@ -1252,7 +1252,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 					if (!m_bDisconnected)
 					{
 						FireStatus();
-						FireAsyncEvent(g_AsyncEventId.StateChange, (int)eDeviceRunState, (int)eDeviceReadyState, (int)eDeviceErrorState, (int)eDeviceConnectionState, sShortText, sLongText, dRunTime, dPostTime);
+						FireAsyncEvent(g_AsyncEventId.ON_STATE_CHANGE, (int)eDeviceRunState, (int)eDeviceReadyState, (int)eDeviceErrorState, (int)eDeviceConnectionState, sShortText, sLongText, dRunTime, dPostTime);
 					}
 				}
 				catch (Exception e)
@@ -1290,10 +1290,10 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 					if (m_bSilentMode)
 					{
-						eDeviceRunState = EnumDeviceRunStates.deviceRunStateSTOP;
-						eDeviceReadyState = EnumDeviceReadyStates.deviceReadyStateREADY;
-						eDeviceErrorState = EnumDeviceErrorStates.deviceErrorStateOK;
-						eDeviceConnectionState = EnumDeviceConnectionStates.deviceConnectionStateCONNECTED;
+						eDeviceRunState = EnumDeviceRunStates.RPrerun;
+						eDeviceReadyState = EnumDeviceReadyStates.Ready;
+						eDeviceErrorState = EnumDeviceErrorStates.NoError;
+						eDeviceConnectionState = EnumDeviceConnectionStates.Online;
 						sShortText = "Silent Mode";
 						sLongText = "Silent Mode: No data will be acquired";
 						dRunTime = 0;
@@ -1303,7 +1303,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 					if (!m_bDisconnected)
 					{
 						FireStatus();
-						FireAsyncEvent(g_AsyncEventId.StateChange, (int)eDeviceRunState, (int)eDeviceReadyState, (int)eDeviceErrorState, (int)eDeviceConnectionState, sShortText, sLongText, dRunTime, dPostTime);
+						FireAsyncEvent(g_AsyncEventId.ON_STATE_CHANGE, (int)eDeviceRunState, (int)eDeviceReadyState, (int)eDeviceErrorState, (int)eDeviceConnectionState, sShortText, sLongText, dRunTime, dPostTime);
 					}
 				}
 				catch (Exception e)
@@ -1321,7 +1321,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 				{
 					if (!m_bDisconnected)
 					{
-						FireAsyncEvent(g_AsyncEventId.Status, GetXMLSettings((int)g_XMLType.StatusSettings), null, null, null, null, null, null, null);
+						FireAsyncEvent(g_AsyncEventId.ON_STATUS, GetXMLSettings((int)EnumXmlSettingsID.STATUS), null, null, null, null, null, null, null);
 					}
 				}
 				catch (Exception e)
@@ -1335,7 +1335,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 		{
 			using (ScopeTracer objScopeTracer = new ScopeTracer(m_objTraceSource, "DevDrvModuleControlCls::StartRun"))
 			{
-				if ((int)g_GenericDeviceRunStates.enRUNNING != (int)m_Status.m_States.RunState.dValue)
+				if ((int)EnumDeviceRunStates.RRun != (int)m_Status.m_States.RunState.dValue)
 				{
 					m_RunHandling.bStartRunTrigger = true;
 					m_RunHandling.bStopRunTrigger = false;
@@ -1428,7 +1428,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 						if (DateTime.Now >= m_MethodRun.dtNextTTLine)
 						{
-							if (m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETAutozero.dValue == (int)g_ETTableAutozero.enYES)
+							if (m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETAutozero.dValue == (int)g_BooleanState.True)
 							{
 								Autozero();
 							}
@@ -1438,7 +1438,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							m_ComForm.SetPMTGain((float)m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETGain.dValue);
 							m_ComForm.SetLightSourceIntensity((int)m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETLEDIntensity.dValue);
 							// The device takes smoothing in counts of 0.1; e.g. 1.5 becomes 15.
-							m_ComForm.SetSmoothWidth((int)(m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETSmoothing.dValue / m_cdSmoothWidtCorrectionFactor));
+							m_ComForm.SetSmoothWidth((int)Math.Round(m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETSmoothing.dValue / m_cdSmoothWidtCorrectionFactor));
 
 							m_Status.m_Setpoints.Smoothing.dValue = (double)m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETSmoothing.dValue;
 							m_Status.m_Setpoints.Gain.dValue = (double)m_MethodRun.aTTSetpoints[m_MethodRun.iNextTTElement].ETGain.dValue;
@@ -1546,7 +1546,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 					// Setpoints shown outside a run come from the method; during a run they hold
 					// the values of the last applied time-table line.
-					if ((int)g_GenericDeviceRunStates.enRUNNING != m_Status.m_States.RunState.dValue)
+					if ((int)EnumDeviceRunStates.RRun != m_Status.m_States.RunState.dValue)
 					{
 						m_Status.m_Setpoints.Smoothing.dValue = (double)m_Method.m_MethodParams.Smoothing.dValue;
 						m_Status.m_Setpoints.Gain.dValue = (double)m_Method.m_MethodParams.Gain.dValue;
@@ -1590,8 +1590,8 @@ namespace Brinonex.Els.DevDrvModuleControl
 					//StateHandling
 					if (DEBUG)
 					{
-						eDeviceReadyState = EnumDeviceReadyStates.deviceReadyStateREADY;
-						eDeviceErrorState = EnumDeviceErrorStates.deviceErrorStateOK;
+						eDeviceReadyState = EnumDeviceReadyStates.Ready;
+						eDeviceErrorState = EnumDeviceErrorStates.NoError;
 					}
 					else
 					{
@@ -1600,22 +1600,22 @@ namespace Brinonex.Els.DevDrvModuleControl
 						// fallback sampling rate.
 						if (1 == (byStatusByte0 & 1))
 						{
-							m_Control.m_OperationMode.dValue = (int)g_LM2007OperationMode.enRUN;
+							m_Control.m_OperationMode.dValue = (int)g_OperationalMode.OPERATIONAL;
 						}
 						else
 						{
-							m_Control.m_OperationMode.dValue = (int)g_LM2007OperationMode.enSTANDBY;
+							m_Control.m_OperationMode.dValue = (int)g_OperationalMode.STANDBY;
 						}
 
 						if (4 == (byStatusByte0 & 4))
 						{
-							eDeviceReadyState = EnumDeviceReadyStates.deviceReadyStateREADY;
+							eDeviceReadyState = EnumDeviceReadyStates.Ready;
 						}
 						else
 						{
-							eDeviceReadyState = EnumDeviceReadyStates.deviceReadyStateNOT_READY;
+							eDeviceReadyState = EnumDeviceReadyStates.NotReady;
 
-							if ((int)m_Control.m_OperationMode.dValue == (int)g_LM2007OperationMode.enSTANDBY)
+							if ((int)m_Control.m_OperationMode.dValue == (int)g_OperationalMode.STANDBY)
 							{
 								sStateShortText = rm.res.GetString("res_Standby");
 							}
@@ -1627,8 +1627,8 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 						if (2 == (byStatusByte0 & 2))
 						{
-							eDeviceErrorState = EnumDeviceErrorStates.deviceErrorStateERROR;
-							eDeviceReadyState = EnumDeviceReadyStates.deviceReadyStateNOT_READY;
+							eDeviceErrorState = EnumDeviceErrorStates.Error;
+							eDeviceReadyState = EnumDeviceReadyStates.NotReady;
 
 							switch (byStatusByte1)
 							{
@@ -1704,30 +1704,30 @@ namespace Brinonex.Els.DevDrvModuleControl
 						}
 						else
 						{
-							eDeviceErrorState = EnumDeviceErrorStates.deviceErrorStateOK;
+							eDeviceErrorState = EnumDeviceErrorStates.NoError;
 						}
 					}
 												
 					//ModelVersion
 					if (16 == (byStatusByte0 & 16))
 					{
-						m_Config.ModelVersion.dValue = (int)g_ModelVersion.enVersion_ICE;
+						m_Config.ModelVersion.dValue = (int)g_ModelVersion.PL_ELSD_2100_ICE;
 						m_Config.ModelVersion.sValue = rm.res.GetString("res_ui_config__ModelVersion_sValue__Ice");
 						// The SWAP_MODEL_VERSION registry flag reverses the model reported by the
 						// device.
 						if (SWAP_MODEL_VERSION)
 						{
-							m_Config.ModelVersion.dValue = (int)g_ModelVersion.enVersion_STANDARD;
+							m_Config.ModelVersion.dValue = (int)g_ModelVersion.PL_ELSD_2100;
 							m_Config.ModelVersion.sValue = rm.res.GetString("res_ui_config__ModelVersion_sValue__Standard");
 						}
 					}
 					else
 					{
-						m_Config.ModelVersion.dValue = (int)g_ModelVersion.enVersion_STANDARD;
+						m_Config.ModelVersion.dValue = (int)g_ModelVersion.PL_ELSD_2100;
 						m_Config.ModelVersion.sValue = rm.res.GetString("res_ui_config__ModelVersion_sValue__Standard");
 						if (SWAP_MODEL_VERSION)
 						{
-							m_Config.ModelVersion.dValue = (int)g_ModelVersion.enVersion_ICE;
+							m_Config.ModelVersion.dValue = (int)g_ModelVersion.PL_ELSD_2100_ICE;
 							m_Config.ModelVersion.sValue = rm.res.GetString("res_ui_config__ModelVersion_sValue__Ice");
 						}
 					}
@@ -1750,7 +1750,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 					}
 
 					//Signalhandling
-					if (m_RunHandling.bStartRunTrigger && !m_RunHandling.bStopRunTrigger && (EnumDeviceReadyStates)EnumDeviceReadyStates.deviceReadyStateREADY == eDeviceReadyState)
+					if (m_RunHandling.bStartRunTrigger && !m_RunHandling.bStopRunTrigger && (EnumDeviceReadyStates)EnumDeviceReadyStates.Ready == eDeviceReadyState)
 					{
 						m_RunHandling.bSignalsReceivedSync = false;
 
@@ -1759,7 +1759,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 						// The method autozero runs before the first signal read so the baseline is
 						// zeroed at run start.
-						if ((int)g_QuickMethodAutozero.enYES == m_Method.m_MethodParams.Autozero.dValue)
+						if ((int)g_BooleanState.True == m_Method.m_MethodParams.Autozero.dValue)
 						{
 							Autozero();
 							m_bAutozeroDone = true;
@@ -1774,15 +1774,15 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 						m_RunHandling.bActivateRun = true;
 
-						eDeviceRunState = EnumDeviceRunStates.deviceRunStateRUN;
+						eDeviceRunState = EnumDeviceRunStates.RRun;
 					}
 
-					eDeviceConnectionState = EnumDeviceConnectionStates.deviceConnectionStateCONNECTED;
+					eDeviceConnectionState = EnumDeviceConnectionStates.Online;
 
 					//StateHandling Final
 					if (m_ComForm.m_bCommunicationError)
 					{
-						FireStateChange(EnumDeviceRunStates.deviceRunStateSTOP, EnumDeviceReadyStates.deviceReadyStateNOT_READY, EnumDeviceErrorStates.deviceErrorStateERROR, EnumDeviceConnectionStates.deviceConnectionStateDISCONNECTED, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
+						FireStateChange(EnumDeviceRunStates.RPrerun, EnumDeviceReadyStates.NotReady, EnumDeviceErrorStates.Error, EnumDeviceConnectionStates.Offline, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
 					}
 					else
 					{
@@ -1791,7 +1791,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 				}
 				else
 				{
-					FireStateChange(EnumDeviceRunStates.deviceRunStateSTOP, EnumDeviceReadyStates.deviceReadyStateNOT_READY, EnumDeviceErrorStates.deviceErrorStateERROR, EnumDeviceConnectionStates.deviceConnectionStateDISCONNECTED, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
+					FireStateChange(EnumDeviceRunStates.RPrerun, EnumDeviceReadyStates.NotReady, EnumDeviceErrorStates.Error, EnumDeviceConnectionStates.Offline, rm.res.GetString("res_Power_fail"), rm.res.GetString("res_No_connection_to_the_module"), 0, 0);
 				}
 			}
 		}
@@ -1867,7 +1867,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 								// Sets initial m_uiSignalRawDataTimeStamp
 
-								if (0 == i && 0 == m_uiSignalRawDataTimeStamp && (int)g_GenericDeviceRunStates.enRUNNING == (int)m_Status.m_States.RunState.dValue)
+								if (0 == i && 0 == m_uiSignalRawDataTimeStamp && (int)EnumDeviceRunStates.RRun == (int)m_Status.m_States.RunState.dValue)
 								{
 									m_FirstSignalSample.uiX = SignalSample.uiX;
 								}
@@ -1929,23 +1929,23 @@ namespace Brinonex.Els.DevDrvModuleControl
 						// Auxiliary channels are sent only when signal data arrived in this call,
 						// each stamped with the last signal timestamp so they line up with the
 						// signal trace.
-						FireRawData((int)(g_AsyncEventDataType.enNEBUTEMP), (int)g_RawDataParams__DataIDs.enNEBUTEMP, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fActualNebulizerTemperature / m_cdNebulizerTempSlope)).ToString());
-						FireRawData((int)(g_AsyncEventDataType.enEVAPTEMP), (int)g_RawDataParams__DataIDs.enEVAPTEMP, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fActualEvaporatorTemperature / m_cdEvaporatorTempSlope)).ToString());
-						FireRawData((int)(g_AsyncEventDataType.enEVAPFLOWRATE), (int)g_RawDataParams__DataIDs.enEVAPFLOWRATE, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fActualGasFlowRate / m_cdGasFlowRateSlope)).ToString());
-						FireRawData((int)(g_AsyncEventDataType.enDURATION), (int)g_RawDataParams__DataIDs.enDURATION, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)iSmoothWidth * m_cdSmoothWidtCorrectionFactor / m_cdSmoothWidthDataPointsSlope)).ToString());
-						FireRawData((int)(g_AsyncEventDataType.enGAIN), (int)g_RawDataParams__DataIDs.enGAIN, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fPMTGain / m_cdPMTGainSlope)).ToString());
-						FireRawData((int)(g_AsyncEventDataType.enLIGHT), (int)g_RawDataParams__DataIDs.enLIGHT, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)iLedIntensity / m_cdLedIntensitySlope)).ToString());
+						FireRawData((int)(g_AsyncEventDataType.enNEBUTEMP), (int)g_RawDataID.NEBULIZER_TEMPERATURE, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fActualNebulizerTemperature / m_cdNebulizerTempSlope)).ToString());
+						FireRawData((int)(g_AsyncEventDataType.enEVAPTEMP), (int)g_RawDataID.EVAPORATOR_TEMPERATURE, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fActualEvaporatorTemperature / m_cdEvaporatorTempSlope)).ToString());
+						FireRawData((int)(g_AsyncEventDataType.enEVAPFLOWRATE), (int)g_RawDataID.EVAPORATOR_GAS_FLOW, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fActualGasFlowRate / m_cdGasFlowRateSlope)).ToString());
+						FireRawData((int)(g_AsyncEventDataType.enDURATION), (int)g_RawDataID.SMOOTH_WIDTH, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)iSmoothWidth * m_cdSmoothWidtCorrectionFactor / m_cdSmoothWidthDataPointsSlope)).ToString());
+						FireRawData((int)(g_AsyncEventDataType.enGAIN), (int)g_RawDataID.PMT_GAIN, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)fPMTGain / m_cdPMTGainSlope)).ToString());
+						FireRawData((int)(g_AsyncEventDataType.enLIGHT), (int)g_RawDataID.LED_INTENSITY, m_uiSignalRawDataTimeStamp.ToString(), ((int)((double)iLedIntensity / m_cdLedIntensitySlope)).ToString());
 					}
 
 					if ("" != sDataY)
 					{
-						FireRawData((int)(g_AsyncEventDataType.enSIGNAL), (int)g_RawDataParams__DataIDs.enSIGNAL, sDataX, sDataY);
+						FireRawData((int)(g_AsyncEventDataType.enSIGNAL), (int)g_RawDataID.VOLTAGE, sDataX, sDataY);
 					}
 
 					//Stop event
-					if (m_MethodRun.dRunTime >= m_MethodRun.dStopTime && (int)g_GenericDeviceRunStates.enRUNNING == (int)m_Status.m_States.RunState.dValue && 0 != m_MethodRun.dPostTime)
+					if (m_MethodRun.dRunTime >= m_MethodRun.dStopTime && (int)EnumDeviceRunStates.RRun == (int)m_Status.m_States.RunState.dValue && 0 != m_MethodRun.dPostTime)
 					{
-						m_Status.m_States.RunState.dValue = (int)g_GenericDeviceRunStates.enPOSTRUN;
+						m_Status.m_States.RunState.dValue = (int)EnumDeviceRunStates.RPostrun;
 						FireStateChange();
 						SetMethod();
 					}
@@ -1954,9 +1954,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 					// error.
 					if (m_RunHandling.bStopRunTrigger)
 					{
-						if ((int)g_LM2007GlobalErrorStates.enERROR != m_Status.m_States.ErrorState.dValue)
+						if ((int)EnumDeviceErrorStates.Error != m_Status.m_States.ErrorState.dValue)
 						{
-							m_Status.m_States.RunState.dValue = (int)g_GenericDeviceRunStates.enSTOPPED;
+							m_Status.m_States.RunState.dValue = (int)EnumDeviceRunStates.RPrerun;
 							FireStateChange();
 							SetMethod();
 						}
@@ -1978,7 +1978,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 				{
 					if (!m_bDisconnected)
 					{
-						FireAsyncEvent(g_AsyncEventId.Logging, iLogType, sLogText, iLogCode, null, null, null, null, null);
+						FireAsyncEvent(g_AsyncEventId.ON_LOGGING, iLogType, sLogText, iLogCode, null, null, null, null, null);
 					}
 				}
 				catch (Exception e)
@@ -1997,7 +1997,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 					// Data produced before channels were registered is dropped, not queued.
 					if (!m_bDisconnected && m_bRegisterRawDataDone)
 					{
-						FireAsyncEvent(g_AsyncEventId.RawData, (int)iRawDataType, (int)iRawDataID, sXData, sYData, null, null, null, null);
+						FireAsyncEvent(g_AsyncEventId.ON_RAW_DATA, (int)iRawDataType, (int)iRawDataID, sXData, sYData, null, null, null, null);
 					}
 
 					return true;
@@ -2024,14 +2024,14 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 				try
 				{
-					if ((int)g_GenericDeviceRunStates.enRUNNING != m_Status.m_States.RunState.dValue && (int)g_GenericDeviceRunStates.enPOSTRUN != m_Status.m_States.RunState.dValue)
+					if ((int)EnumDeviceRunStates.RRun != m_Status.m_States.RunState.dValue && (int)EnumDeviceRunStates.RPostrun != m_Status.m_States.RunState.dValue)
 					{
-						FireAsyncEvent(g_AsyncEventId.RegisterRawData,
+						FireAsyncEvent(g_AsyncEventId.ON_REGISTER_RAW_DATA,
 							(int)g_MethodParamsStoreDetectorSignal.enMAIN,
-							(int)g_RawDataParams__DataIDs.enSIGNAL,
+							(int)g_RawDataID.VOLTAGE,
 							rm.res.GetString("res_Voltage"), 
 							rm.res.GetString("res_mV"), 
-							(float)(1000/m_uiSamplingRate), 
+							(float)m_uiSamplingRate, 
 							(double)m_cdSignalSlope, 
 							true,
 							true);
@@ -2045,9 +2045,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 						{
 							bStoreData = false;
 						}
-						FireAsyncEvent(g_AsyncEventId.RegisterRawData, 
+						FireAsyncEvent(g_AsyncEventId.ON_REGISTER_RAW_DATA, 
 							(int)g_AsyncEventDataType.enUDC1, 
-							(int)g_RawDataParams__DataIDs.enNEBUTEMP,
+							(int)g_RawDataID.NEBULIZER_TEMPERATURE,
 							rm.res.GetString("res_NebulizerTemperature"), 
 							rm.res.GetString("res_degreesCelsius"),
 							(float)100, 
@@ -2063,9 +2063,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 						{
 							bStoreData = false;
 						}
-						FireAsyncEvent(g_AsyncEventId.RegisterRawData, 
+						FireAsyncEvent(g_AsyncEventId.ON_REGISTER_RAW_DATA, 
 							(int)g_AsyncEventDataType.enUDC1, 
-							(int)g_RawDataParams__DataIDs.enEVAPTEMP,
+							(int)g_RawDataID.EVAPORATOR_TEMPERATURE,
 							rm.res.GetString("res_EvaporatorTemperature"), 
 							rm.res.GetString("res_degreesCelsius"),
 							(float)1, 
@@ -2073,7 +2073,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							bStoreData,
 							false);
 
-						if (1 == m_Method.m_MethodParams.EvaporatorGas.dValue)
+						if (1 == m_Method.m_MethodParams.StoreEvaporatorGas.dValue)
 						{
 							bStoreData = true;
 						}
@@ -2081,9 +2081,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 						{
 							bStoreData = false;
 						}
-						FireAsyncEvent(g_AsyncEventId.RegisterRawData, 
+						FireAsyncEvent(g_AsyncEventId.ON_REGISTER_RAW_DATA, 
 							(int)g_AsyncEventDataType.enPRESSURE, 
-							(int)g_RawDataParams__DataIDs.enEVAPFLOWRATE,
+							(int)g_RawDataID.EVAPORATOR_GAS_FLOW,
 							rm.res.GetString("res_EvaporatorGasFlow"), 
 							rm.res.GetString("res_SLM"),
 							(float)1, 
@@ -2099,9 +2099,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 						{
 							bStoreData = false;
 						}
-						FireAsyncEvent(g_AsyncEventId.RegisterRawData, 
+						FireAsyncEvent(g_AsyncEventId.ON_REGISTER_RAW_DATA, 
 							(int)g_AsyncEventDataType.enDURATION, 
-							(int)g_RawDataParams__DataIDs.enDURATION,
+							(int)g_RawDataID.SMOOTH_WIDTH,
 							rm.res.GetString("res_Smoothing"), 
 							rm.res.GetString("res_sec"),
 							(float)1, 
@@ -2117,9 +2117,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 						{
 							bStoreData = false;
 						}
-						FireAsyncEvent(g_AsyncEventId.RegisterRawData, 
+						FireAsyncEvent(g_AsyncEventId.ON_REGISTER_RAW_DATA, 
 							(int)g_AsyncEventDataType.enUDC1, 
-							(int)g_RawDataParams__DataIDs.enGAIN,
+							(int)g_RawDataID.PMT_GAIN,
 							rm.res.GetString("res_PMTGain"), 
 							rm.res.GetString("res_Gain"),
 							(float)0.55, 
@@ -2135,9 +2135,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 						{
 							bStoreData = false;
 						}
-						FireAsyncEvent(g_AsyncEventId.RegisterRawData, 
+						FireAsyncEvent(g_AsyncEventId.ON_REGISTER_RAW_DATA, 
 							(int)g_AsyncEventDataType.enUDC1, 
-							(int)g_RawDataParams__DataIDs.enLIGHT,
+							(int)g_RawDataID.LED_INTENSITY,
 							rm.res.GetString("res_LEDIntensity"), 
 							rm.res.GetString("res_PerCent"),
 							(float)0.55, 
@@ -2167,7 +2167,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 			m_DefaultMethod.m_MethodParams.ModelVersion.dValue = m_Config.ModelVersion.dValue;
 			m_DefaultMethod.m_MethodParams.ModelVersion.dDefaultValue = m_Config.ModelVersion.dValue;
 
-			if ((int)g_ModelVersion.enVersion_ICE == m_Config.ModelVersion.dValue)
+			if ((int)g_ModelVersion.PL_ELSD_2100_ICE == m_Config.ModelVersion.dValue)
 			{
 				m_DefaultMethod.m_MethodParams.EvaporatorTemperature.dLowerLimit = 10;
 				m_DefaultMethod.m_MethodParams.EvaporatorTemperature.dUpperLimit = 80;
@@ -2196,24 +2196,24 @@ namespace Brinonex.Els.DevDrvModuleControl
 					bool bResult = true;
 					if (m_Config.ModelVersion.dValue != m_Method.m_MethodParams.ModelVersion.dValue)
 					{
-						int iLogCode = (int)g_LogCode.SEQUENCE_WARNING;
+						int iLogCode = (int)EnumLogCode.LogMessageBox;
 						// The log code differs depending on whether a sequence is running.
 						if (m_bSequenceIsRunning)
-							iLogCode = (int)g_LogCode.DEFAULT;
+							iLogCode = (int)EnumLogCode.LogOnly;
 
 						switch ((g_ModelVersion)(int)m_Method.m_MethodParams.ModelVersion.dValue)
 						{
-							case g_ModelVersion.enVersion_ICE:
-								FireLogging((int)g_LogType.WARNING, rm.res.GetString("res_The_current_method_is_only_compatible_to_Peltetec_385_LC_devices"), iLogCode);
+							case g_ModelVersion.PL_ELSD_2100_ICE:
+								FireLogging((int)EnumLogType.Warning, rm.res.GetString("res_The_current_method_is_only_compatible_to_Peltetec_385_LC_devices"), iLogCode);
 								break;
-							case g_ModelVersion.enVersion_STANDARD:
+							case g_ModelVersion.PL_ELSD_2100:
 							default:
-								FireLogging((int)g_LogType.WARNING, rm.res.GetString("res_The_current_method_is_only_compatible_to_Peltetec_380_LC_devices"), iLogCode);
+								FireLogging((int)EnumLogType.Warning, rm.res.GetString("res_The_current_method_is_only_compatible_to_Peltetec_380_LC_devices"), iLogCode);
 								break;
 						}
 
 						if (m_bConnected)
-							FireLogging((int)g_LogType.WARNING, rm.res.GetString("res_The_method_was_not_sent_to_module"), (int)g_LogCode.DEFAULT);
+							FireLogging((int)EnumLogType.Warning, rm.res.GetString("res_The_method_was_not_sent_to_module"), (int)EnumLogCode.LogOnly);
 					
 						return;
 					}
@@ -2221,7 +2221,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 					if (m_bConnected)
 					{
 						// A disabled heater is sent the value 0.
-						if ((int)g_MethodParamsUseNebuliserTemperature.enYES == m_Method.m_MethodParams.UseNebuliserTemperature.dValue)
+						if ((int)g_BooleanState.True == m_Method.m_MethodParams.UseNebuliserTemperature.dValue)
 						{
 							bResult &= m_ComForm.SetNebulizerTemperature((int)m_Method.m_MethodParams.NebuliserTemperature.dValue);
 						}
@@ -2230,7 +2230,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							bResult &= m_ComForm.SetNebulizerTemperature((int)0);
 						}
 
-						if ((int)g_MethodParamsUseEvaporatorTemperature.enYES == m_Method.m_MethodParams.UseEvaporatorTemperature.dValue)
+						if ((int)g_BooleanState.True == m_Method.m_MethodParams.UseEvaporatorTemperature.dValue)
 						{
 							bResult &= m_ComForm.SetEvaporatorTemperature((int)m_Method.m_MethodParams.EvaporatorTemperature.dValue);
 						}
@@ -2241,12 +2241,12 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 						bResult &= m_ComForm.SetGasFlowRate((float)m_Method.m_MethodParams.EvaporatorGas.dValue);
 						bResult &= m_ComForm.SetLightSourceIntensity((int)m_Method.m_MethodParams.LEDIntensity.dValue);
-						bResult &= m_ComForm.SetSmoothWidth((int)(m_Method.m_MethodParams.Smoothing.dValue / m_cdSmoothWidtCorrectionFactor));
+						bResult &= m_ComForm.SetSmoothWidth((int)Math.Round(m_Method.m_MethodParams.Smoothing.dValue / m_cdSmoothWidtCorrectionFactor));
 						bResult &= m_ComForm.SetPMTGain((float)m_Method.m_MethodParams.Gain.dValue);
 
 						if (!bResult)
 						{
-							FireLogging((int)g_LogType.ERROR, rm.res.GetString("res_Error_on_sending_method_to_device"), (int)g_LogCode.DEFAULT);
+							FireLogging((int)EnumLogType.Error, rm.res.GetString("res_Error_on_sending_method_to_device"), (int)EnumLogCode.LogOnly);
 						}
 					}
 				}
@@ -2257,10 +2257,10 @@ namespace Brinonex.Els.DevDrvModuleControl
 		{
 			using (ScopeTracer objScopeTracer = new ScopeTracer(m_objTraceSource, "DevDrvModuleControlCls::SetControls"))
 			{
-				if ((int)m_Control.m_OperationMode.dValue == (int)g_LM2007OperationMode.enRUN)
-					m_ComForm.SetOperationalMode((int)g_LM2007OperationMode.enRUN);
+				if ((int)m_Control.m_OperationMode.dValue == (int)g_OperationalMode.OPERATIONAL)
+					m_ComForm.SetOperationalMode((int)g_OperationalMode.OPERATIONAL);
 				else
-					m_ComForm.SetOperationalMode((int)g_LM2007OperationMode.enSTANDBY);
+					m_ComForm.SetOperationalMode((int)g_OperationalMode.STANDBY);
 			}
 		}
 
@@ -2647,22 +2647,22 @@ namespace Brinonex.Els.DevDrvModuleControl
 
 					switch (eventParams.eAsyncEventId)
 					{
-						case g_AsyncEventId.RegisterRawData:
+						case g_AsyncEventId.ON_REGISTER_RAW_DATA:
 							oComForm.g_ModuleControl.OnRegisterRawData((int)eventParams.oParam1, (int)eventParams.oParam2, (string)eventParams.oParam3, (string)eventParams.oParam4, (float)eventParams.oParam5, (double)eventParams.oParam6, (Boolean)eventParams.oParam7, (Boolean)eventParams.oParam8);
 							break;
-						case g_AsyncEventId.UnregisterRawData:
+						case g_AsyncEventId.ON_UNREGISTER_RAW_DATA:
 							oComForm.g_ModuleControl.OnUnregisterRawData((int)eventParams.oParam1, (int)eventParams.oParam2);
 							break;
-						case g_AsyncEventId.Logging:
+						case g_AsyncEventId.ON_LOGGING:
 							oComForm.g_ModuleControl.OnLogging((int)eventParams.oParam1, (string)eventParams.oParam2, (int)eventParams.oParam3);
 							break;
-						case g_AsyncEventId.RawData:
+						case g_AsyncEventId.ON_RAW_DATA:
 							oComForm.g_ModuleControl.OnRawData((int)eventParams.oParam1, (int)eventParams.oParam2, (string)eventParams.oParam3, (string)eventParams.oParam4);
 							break;
-						case g_AsyncEventId.StateChange:
+						case g_AsyncEventId.ON_STATE_CHANGE:
 							oComForm.g_ModuleControl.OnStateChange((int)eventParams.oParam1, (int)eventParams.oParam2, (int)eventParams.oParam3, (int)eventParams.oParam4, (string)eventParams.oParam5, (string)eventParams.oParam6, (double)eventParams.oParam7, (double)eventParams.oParam8);
 							break;
-						case g_AsyncEventId.Status:
+						case g_AsyncEventId.ON_STATUS:
 							oComForm.g_ModuleControl.OnStatus((string)eventParams.oParam1);
 							break;
 					}
