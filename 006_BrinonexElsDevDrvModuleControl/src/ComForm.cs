@@ -145,6 +145,25 @@ namespace Brinonex.Els.DevDrvModuleControl
             m_acBuffer = new char[0];
         }
 
+        /// <summary>
+        /// For Mono: its SerialPort raises no DataReceived, so while the port is open this loop
+        /// hands received bytes to serialPort_DataReceived. Does nothing on .NET.
+        /// </summary>
+        internal void StartMonoReceiveLoop()
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            System.Threading.Thread receiver = new System.Threading.Thread(() =>
+            {
+                while (serialPort.IsOpen)
+                {
+                    try { if (serialPort.BytesToRead > 0) serialPort_DataReceived(serialPort, null); else Wait(2); }
+                    catch (Exception) { Wait(2); }
+                }
+            });
+            receiver.IsBackground = true;
+            receiver.Start();
+        }
+
         #region Communication Wait and DoEvents
         /// <summary>
         /// Blocks the calling thread. On the UI thread no messages are processed in the meantime.
@@ -1744,7 +1763,7 @@ namespace Brinonex.Els.DevDrvModuleControl
                                     // index timestamp - count + iIdx, raised by 65536 for each
                                     // wrap counted so far. Example: timestamp 100 with 10 samples
                                     // gives indices 90 to 99.
-                                    uint uiIdx = m_uiTimestampOverflows * 65536 + uiTimestamp - (uint)riReceivedDataPoints + (uint)iIdx;
+                                    long uiIdx = m_uiTimestampOverflows * 65536L + uiTimestamp - riReceivedDataPoints + iIdx;
                                     // An index below the previous sample's index means the 16-bit
                                     // counter wrapped since the last batch. Example: previous
                                     // index 65530, timestamp 20, 10 samples: the first index is
@@ -1757,11 +1776,10 @@ namespace Brinonex.Els.DevDrvModuleControl
                                     }
                                     // This is updated for every sample, so each sample is compared
                                     // with the one before it and a wrap is counted only once.
-                                    m_uiTotalDataPoints = uiIdx;
-                                    // The absolute sample index is scaled by
-                                    // g_ModuleControl.m_uiSamplingRate, and the product is taken
-                                    // in uint.
-                                    raSample[iIdx].uiX = (uint)(uiIdx * g_ModuleControl.m_uiSamplingRate);
+                                    m_uiTotalDataPoints = (uint)uiIdx;
+                                    // The absolute sample index becomes milliseconds at
+                                    // g_ModuleControl.m_uiSamplingRate samples per second.
+                                    raSample[iIdx].uiX = (uint)(uiIdx * 1000 / g_ModuleControl.m_uiSamplingRate);
                                 }
                                 // Each sample is three bytes, most significant first. iState runs
                                 // 2, 1, 0, which shifts by 16, 8 and 0. Example: bytes 01 02 03
@@ -1861,14 +1879,14 @@ namespace Brinonex.Els.DevDrvModuleControl
                                     iIdx++;
                                     iState = 2;
                                     raSample[iIdx].iY = 0;
-                                    uint uiIdx = m_uiTimestampOverflows * 65536 + uiTimestamp - (uint)riReceivedDataPoints + (uint)iIdx;
+                                    long uiIdx = m_uiTimestampOverflows * 65536L + uiTimestamp - riReceivedDataPoints + iIdx;
                                     if (uiIdx < m_uiTotalDataPoints)
                                     {
                                         m_uiTimestampOverflows++;
                                         uiIdx += 65536;
                                     }
-                                    m_uiTotalDataPoints = uiIdx;
-                                    raSample[iIdx].uiX = (uint)(uiIdx * g_ModuleControl.m_uiSamplingRate);
+                                    m_uiTotalDataPoints = (uint)uiIdx;
+                                    raSample[iIdx].uiX = (uint)(uiIdx * 1000 / g_ModuleControl.m_uiSamplingRate);
                                 }
                                 raSample[iIdx].iY += (int)(cTempChar << (iState * 8));
                                 iState--;
@@ -2012,6 +2030,7 @@ namespace Brinonex.Els.DevDrvModuleControl
                                 case CMD_GetPMTGain:
                                 case CMD_GetSmoothWidth:
                                 case CMD_GetDeviceIdentifier:
+                                case CMD_GetSamplingRate:
                                 case CMD_SetOperationalMode:
                                 case CMD_SetEvaporatorTemperature:
                                 case CMD_SetNebulizerTemperature:

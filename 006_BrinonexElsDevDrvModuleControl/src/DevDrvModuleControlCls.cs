@@ -540,6 +540,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 						// starts from a fresh port and buffer.
 						if (bConnect)
 						{
+							m_bDisconnected = false;
 							if (m_ComForm.serialPort.IsOpen == true)
 							{
 								m_ComForm.serialPort.Close();
@@ -551,9 +552,11 @@ namespace Brinonex.Els.DevDrvModuleControl
 							if (m_ComForm.serialPort.IsOpen == false)
 							{
 								m_ComForm.serialPort.PortName = (string)m_Config.ComPort.sValue;
-								m_ComForm.serialPort.ReceivedBytesThreshold = 1;
+								if (Type.GetType("Mono.Runtime") == null) // Mono's setter throws
+									m_ComForm.serialPort.ReceivedBytesThreshold = 1;
 								m_ComForm.serialPort.ReadBufferSize = 4096;
 								m_ComForm.serialPort.Open();
+								m_ComForm.StartMonoReceiveLoop();
 							}
 
 							m_ComForm.serialPort.DiscardInBuffer();
@@ -638,10 +641,13 @@ namespace Brinonex.Els.DevDrvModuleControl
 							m_bConnected = false;
 							m_bDisconnected = true;
 
-							// If this runs on the worker itself the abort ends that thread at this
-							// point.
-							m_WorkerThread.Abort();
-							m_WorkerThread.Join(10000);
+							// A later connect starts a new worker. If this runs on the worker
+							// itself the abort ends that thread at this point.
+							Thread oldWorker = m_WorkerThread;
+							m_WorkerThread = new Thread(WorkerThreadMain);
+							m_bWorkerInitialized = false;
+							oldWorker.Abort();
+							oldWorker.Join(10000);
 						}
 					}
 					catch (Exception e)
@@ -2286,6 +2292,9 @@ namespace Brinonex.Els.DevDrvModuleControl
 			using (ScopeTracer objScopeTracer = new ScopeTracer(m_objTraceSource, "DevDrvModuleControlCls::GetConfig"))
 			{
 				OnGetStatus();
+				byte byMajor = 0, byMinor = 0, byBuild = 0;
+				if (m_ComForm.GetFirmwareRevision(ref byMajor, ref byMinor, ref byBuild))
+					m_Config.FirmwareRevision.sValue = string.Format("{0}.{1}.{2}", byMajor, byMinor, byBuild);
 			}
 		}
 
