@@ -1428,7 +1428,7 @@ namespace Brinonex.Els.DevDrvUI
                 this.AsTimeRadioButton.Visible = false;
                 this.AsPumpRadioButton.Visible = false;
                 // Center time control within box
-                int iTemp = (this.StopTimeGroupBox.Top + this.StopTimeGroupBox.Bottom) / 2;
+                int iTemp = this.StopTimeGroupBox.Height / 2;
                 this.StopTimeNumericUpDown.Top = iTemp - this.StopTimeNumericUpDown.Height;
                 this.StopTimeUnitLabel.Top = iTemp - this.StopTimeUnitLabel.Height;
                 // StopTimeNumericUpDown keeps its designer range of 0.1 to 99999. A stored stop
@@ -1784,6 +1784,8 @@ namespace Brinonex.Els.DevDrvUI
                     }
                 }
             }
+            else
+                m_Method.m_TimeTable.EventsTable = new Brinonex.Els.CommonClasses.Method.TTSetpoint[0];
 
             if (AsPumpRadioButton.Checked)
             {

@@ -355,7 +355,7 @@ namespace Brinonex.Els.DevDrvUI
 
 			// When not connected, the actual values are replaced by dashes, but the setpoints
 			// above are still shown.
-			if ((int)m_Status.m_States.ConnectionState.dValue == (int)Status.ConnectionState.NotConnected)
+			if ((int)m_Status.m_States.ConnectionState.dValue == (int)Ixlabex.DevDrvIF.Common.EnumDeviceConnectionStates.Offline)
 			{
 				EvapTempActualLabel.Text = "---";
 				NebTempActualLabel.Text = "---";
@@ -522,7 +522,7 @@ namespace Brinonex.Els.DevDrvUI
 					toolTip1.SetToolTip(StatusPanel, myStatus.m_States.LongText.sValue);
 				}
 			}
-			else if (myStatus.m_States.RunState.dValue == (int)Status.RunState.Running)
+			else if (myStatus.m_States.RunState.dValue == (int)Ixlabex.DevDrvIF.Common.EnumDeviceRunStates.RRun)
 			{
 				if (0 == myStatus.m_Setpoints.SilentMode.dValue)
 					c = System.Drawing.Color.Blue;
@@ -539,7 +539,7 @@ namespace Brinonex.Els.DevDrvUI
 					toolTip1.SetToolTip(StatusPanel, rm.res.GetString("res_ui_status__Running"));
 				}
 			}
-			else if (myStatus.m_States.RunState.dValue == (int)Status.RunState.Postrun)
+			else if (myStatus.m_States.RunState.dValue == (int)Ixlabex.DevDrvIF.Common.EnumDeviceRunStates.RPostrun)
 			{
 				if (0 == myStatus.m_Setpoints.SilentMode.dValue)
 					c = System.Drawing.Color.Blue;
