@@ -14,7 +14,8 @@ namespace Brinonex.Tests
         public bool SetXMLSettings(string sXMLSettings) { Text = sXMLSettings; return true; }
         public bool GetXMLSettings(out string sXMLSettings) { sXMLSettings = Text; return true; }
         public bool ValidateSettings() { return true; }
-        public bool ShowHelp() { return true; }
+        public static int HelpShown;
+        public bool ShowHelp() { HelpShown++; return true; }
         public bool ExecuteCommand(int iCommandID, ref string sParam1, ref string sParam2, ref string sParam3, ref string sParam4, out int iReturnCode)
         {
             iReturnCode = 0;
@@ -25,7 +26,7 @@ namespace Brinonex.Tests
 
     public class UIContainerTests
     {
-        class Container : DevDrvUIContainerCls
+        class Container : DevDrvUIContainerUserControlCls
         {
             public Form Form { get { return ContainerForm; } }
         }
@@ -60,6 +61,26 @@ namespace Brinonex.Tests
             Assert.Equal("Go", buttons[0].Text);
             Assert.False(buttons[1].Enabled);
             Assert.False(buttons[2].Visible);
+        }
+    
+        [Fact]
+        public void HelpReachesThePanelAndMovingTellsTheHost()
+        {
+            Container container = new Container();
+            System.Collections.Generic.List<string> told = new System.Collections.Generic.List<string>();
+            container.OnCommand += (int id, ref string p1, ref string p2, ref string p3, ref string p4, out int ret) => { told.Add(id + " " + p1); ret = 0; };
+            container.Load("Brinonex.Tests.dll", "Brinonex.Tests.SamplePanel");
+            Form host = new Form();
+            host.Show();
+            container.Show(host.Handle, "TITLE=Detector");
+            int before = SamplePanel.HelpShown;
+            container.ShowHelp();
+            Assert.Equal(before + 1, SamplePanel.HelpShown);
+            told.Clear();
+            container.Form.Location = new System.Drawing.Point(40, 50);
+            Application.DoEvents();
+            Assert.Contains("10001 Detector", told);
+            container.Close();
         }
     }
 }

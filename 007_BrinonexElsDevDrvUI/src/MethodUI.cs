@@ -2355,8 +2355,9 @@ namespace Brinonex.Els.DevDrvUI
         /// </summary>
         private void ETDataGridView_SelectionChanged(object sender, EventArgs e)
         {
-            // Load timetable settings of the selected row
-            if(ETDataGridView.Rows.Count > 0)
+            // Load timetable settings of the selected row. Mono also raises this while a selected
+            // row is being removed, when no row is selected.
+            if(ETDataGridView.SelectedRows.Count > 0)
             {
                 ETTimeNumericUpDown.Value = Convert.ToDecimal(ETDataGridView.SelectedRows[0].Cells[0].Value);
                 if (Convert.ToString(ETDataGridView.SelectedRows[0].Cells[1].Value) == rm.res.GetString("res_ui_method__ET__EvaporatorTemperature_Off"))
