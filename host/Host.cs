@@ -15,6 +15,12 @@ namespace Brinonex.Host
     /// </summary>
     public static class Program
     {
+        /// <summary>The container, telling whether its dialog was closed with OK.</summary>
+        class Container : DevDrvUIContainerUserControlCls
+        {
+            public bool Accepted { get { return ContainerForm.m_strXMLSettings != null; } }
+        }
+
         static Form window;
         static DevDrvModuleControlInteropCls module;
         static DevDrvUIContainerCls shown;
@@ -134,7 +140,7 @@ namespace Brinonex.Host
             }
             else if ((w[0] == "panel" || w[0] == "show") && (w.Length == 4 || w.Length == 5))
             {
-                DevDrvUIContainerCls container = new DevDrvUIContainerUserControlCls();
+                Container container = new Container();
                 container.OnCommand += ForwardPanel;
                 if (!container.Load(w[1], w[2])) { Print("{0} no such panel", w[0]); return; }
                 container.SetXMLSettings(module.GetXMLSettings(Int(w[3])));
@@ -148,7 +154,7 @@ namespace Brinonex.Host
                     return;
                 }
                 container.ShowModal(window.Handle, style);
-                if (container.GetXMLSettings(out string xml) && xml != "")
+                if (container.Accepted && container.GetXMLSettings(out string xml))
                     Print("panel ok, set {0} {1}", w[3], module.SetXMLSettings(Int(w[3]), xml));
                 else
                     Print("panel cancelled");

@@ -34,7 +34,7 @@ namespace Brinonex.Tests
 
         public void Dispose()
         {
-            Process.Start("bash", "-c \"kill $(cat " + Dir + "/pids); rm -f $(cat " + Dir + "/link 2>/dev/null)\"").WaitForExit();
+            Process.Start("bash", "-c \"kill $(cat " + Dir + "/pids); rm -f $(cat " + Dir + "/link 2>/dev/null); rm -rf " + Dir + "\"").WaitForExit();
         }
     }
 

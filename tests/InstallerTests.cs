@@ -7,8 +7,10 @@ using Xunit;
 
 namespace Brinonex.Tests
 {
-    public class InstallerTests
+    public class InstallerTests : IDisposable
     {
+        public void Dispose() { if (Directory.Exists(root)) Directory.Delete(root, true); }
+
         const string TooOld = "The installed Chemstation version does not match the system requirements. Minimum B.02.01-SR1 is needed for this software to run.";
 
         readonly string root = Path.Combine(Path.GetTempPath(), "installer-" + Guid.NewGuid().ToString("N"));
