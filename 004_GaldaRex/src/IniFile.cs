@@ -12,6 +12,8 @@ namespace GaldaRex
     public class IniFile
     {
         private string m_strPath;
+        /// <summary>Line end of the file as last read; CRLF for a new file.</summary>
+        private string m_strNewLine = "\r\n";
 
         public IniFile(string strPath)
         {
@@ -61,14 +63,15 @@ namespace GaldaRex
                     lines.Insert(iEnd, strLine);
                 }
             }
-            string strNewLine = File.Exists(m_strPath) && !File.ReadAllText(m_strPath).Contains("\r\n") ? "\n" : "\r\n";
-            File.WriteAllText(m_strPath, string.Join(strNewLine, lines) + strNewLine);
+            File.WriteAllText(m_strPath, string.Join(m_strNewLine, lines) + m_strNewLine);
         }
 
         private List<string> ReadLines()
         {
             List<string> lines = new List<string>();
-            string strText = File.Exists(m_strPath) ? File.ReadAllText(m_strPath).Replace("\r\n", "\n").TrimEnd('\n') : "";
+            string strText = File.Exists(m_strPath) ? File.ReadAllText(m_strPath) : "";
+            m_strNewLine = strText.Contains("\n") && !strText.Contains("\r\n") ? "\n" : "\r\n";
+            strText = strText.Replace("\r\n", "\n").TrimEnd('\n');
             if (strText != "")
                 lines.AddRange(strText.Split('\n'));
             return lines;

@@ -69,7 +69,7 @@ namespace Brinonex.Els.CommonClasses
     };
 
     /// <summary>
-    /// One acquired data point: the detector value and its time in ms from the buffer start.
+    /// One acquired data point: the detector value, its sample time in ms and a time stamp.
     /// </summary>
     public struct Sample
     {
