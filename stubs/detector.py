@@ -26,8 +26,8 @@ def checksum(body):
     return b"%02X" % ((total + total // 256) % 256)
 
 
-def frame(command, data):
-    body = b"01" + command + b"00" + data
+def frame(command, index, data):
+    body = b"01" + command + index + data
     return bytes([STX]) + body + checksum(body) + bytes([ETX])
 
 
@@ -116,14 +116,9 @@ class Detector:
         as_float = struct.unpack(">f", bytes.fromhex(data.decode()))[0] if data else 0.0
         c = command.decode()
         if c in ("80", "83"):
-            raw = self.buffered(8 if c == "80" else 80)
-            body = b"01" + command + b"%02X" % len(raw) + raw
-            self.last_buffer_reply = raw
-            return bytes([STX]) + body + checksum(body) + bytes([ETX])
-        if c in ("81", "84"):
-            raw = self.last_buffer_reply
-            body = b"01" + command + b"%02X" % len(raw) + raw
-            return bytes([STX]) + body + checksum(body) + bytes([ETX])
+            self.last_buffer_reply = self.buffered(8 if c == "80" else 80)
+        if c in ("80", "81", "83", "84"):
+            return frame(command, b"%02X" % len(self.last_buffer_reply), self.last_buffer_reply)
         if c == "82":
             self.reset_buffer()
             return bytes([ACK])
@@ -165,7 +160,7 @@ class Detector:
             "1E": lambda: hex_byte(self.rate_code),
         }
         if c in replies:
-            return frame(command, replies[c]())
+            return frame(command, b"00", replies[c]())
         return bytes([NACK])
 
 

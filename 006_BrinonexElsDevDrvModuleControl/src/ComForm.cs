@@ -146,12 +146,17 @@ namespace Brinonex.Els.DevDrvModuleControl
         }
 
         /// <summary>
+        /// For Mono, whose SerialPort differs from .NET's (see StartMonoReceiveLoop).
+        /// </summary>
+        internal static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>
         /// For Mono: its SerialPort raises no DataReceived, so while the port is open this loop
         /// hands received bytes to serialPort_DataReceived. Does nothing on .NET.
         /// </summary>
         internal void StartMonoReceiveLoop()
         {
-            if (Type.GetType("Mono.Runtime") == null) return;
+            if (!IsMono) return;
             System.Threading.Thread receiver = new System.Threading.Thread(() =>
             {
                 while (serialPort.IsOpen)

@@ -552,7 +552,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							if (m_ComForm.serialPort.IsOpen == false)
 							{
 								m_ComForm.serialPort.PortName = (string)m_Config.ComPort.sValue;
-								if (Type.GetType("Mono.Runtime") == null) // Mono's setter throws
+								if (!ComForm.IsMono) // Mono's setter throws
 									m_ComForm.serialPort.ReceivedBytesThreshold = 1;
 								m_ComForm.serialPort.ReadBufferSize = 4096;
 								m_ComForm.serialPort.Open();
