@@ -8,8 +8,9 @@ then) and can be told to report an error code: write the code into the file name
 (an empty or missing file means no error). Every request is logged to standard output as
 "<seconds> <command> <data>".
 
-usage: detector.py DEVICE [--ice] [--rate 0A|28|50] [--error-file PATH] [--counter N]
-(--counter: the 16-bit sample counter's value after a buffer reset, 0 by default)
+usage: detector.py DEVICE [--ice] [--rate 0A|28|50] [--error-file PATH] [--counter N] [--refuse-buffer N]
+(--counter: the 16-bit sample counter's value after a buffer reset, 0 by default;
+--refuse-buffer: the Nth buffered-data request is answered NACK, as a request garbled on the line)
 """
 import math
 import os
@@ -40,8 +41,10 @@ def hex_byte(value):
 
 
 class Detector:
-    def __init__(self, ice, rate, error_file, counter):
+    def __init__(self, ice, rate, error_file, counter, refuse_buffer=0):
         self.counter = counter
+        self.refuse_buffer = refuse_buffer
+        self.buffer_requests = 0
         self.start = time.time()
         self.ice = ice
         self.rate_code = int(rate, 16)
@@ -116,6 +119,9 @@ class Detector:
         as_float = struct.unpack(">f", bytes.fromhex(data.decode()))[0] if data else 0.0
         c = command.decode()
         if c in ("80", "83"):
+            self.buffer_requests += 1
+            if self.buffer_requests == self.refuse_buffer:
+                return bytes([NACK])
             self.last_buffer_reply = self.buffered(8 if c == "80" else 80)
         if c in ("80", "81", "83", "84"):
             return frame(command, b"%02X" % len(self.last_buffer_reply), self.last_buffer_reply)
@@ -169,7 +175,8 @@ def main():
     device = args[0]
     detector = Detector("--ice" in args, args[args.index("--rate") + 1] if "--rate" in args else "28",
                         args[args.index("--error-file") + 1] if "--error-file" in args else None,
-                        int(args[args.index("--counter") + 1]) if "--counter" in args else 0)
+                        int(args[args.index("--counter") + 1]) if "--counter" in args else 0,
+                        int(args[args.index("--refuse-buffer") + 1]) if "--refuse-buffer" in args else 0)
     fd = os.open(device, os.O_RDWR | os.O_NOCTTY)
     tty.setraw(fd)
     pending = b""

@@ -48,6 +48,11 @@ namespace Brinonex.Tests
             Assert.True(m.Module.DoConnect(true));
         }
 
+        static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
         static Method QuickMethod(LoadedModule m, double stopTime)
         {
             Method method = m.Get<Method>(4);
@@ -75,7 +80,9 @@ namespace Brinonex.Tests
                 m.Pump(2.5);
                 Assert.Equal(polled, device.Log().Length);
                 int states = m.Seen("state").Length;
+                System.Windows.Forms.UserControl firstForm = (System.Windows.Forms.UserControl)Field(Field(Field(m.Module, "m_ModuleControl"), "m_ModuleControl"), "m_ComForm");
                 Connect(m, device.Port);
+                Assert.True(firstForm.IsDisposed);
                 Assert.True(m.Pump(() => m.Seen("state 3 2 2 1").Length > states + 1));
             }
         }
@@ -239,6 +246,20 @@ namespace Brinonex.Tests
                 long[] x = m.Seen("raw 2 0").SelectMany(r => r.Split(' ')[3].Split('|')).Select(long.Parse).ToArray();
                 Assert.Equal(65531L * milliseconds, x[0]);
                 Assert.All(x.Skip(1).Zip(x, (later, earlier) => later - earlier), step => Assert.Equal(milliseconds, step));
+            }
+        }
+
+        [Fact]
+        public void ABatchFetchedAgainAfterARefusedRequestKeepsItsSampleTimes()
+        {
+            using (StandIn device = new StandIn("--refuse-buffer 3"))
+            using (LoadedModule m = new LoadedModule())
+            {
+                m.Set(0, m.Get<Method>(0));
+                Connect(m, device.Port);
+                Assert.True(m.Pump(() => device.Received("81 ") && m.Seen("raw 2 0").Length >= 4, 15));
+                long[] x = m.Seen("raw 2 0").SelectMany(r => r.Split(' ')[3].Split('|')).Select(long.Parse).ToArray();
+                Assert.All(x, time => Assert.InRange(time, 0, 60000));
             }
         }
     }

@@ -48,6 +48,7 @@ namespace Brinonex.Tests
             Assert.Equal("Other", drivers.GetString("Driver2", "Manufacturer", ""));
             installer.Install(new Hashtable());
             Assert.Equal(3, drivers.GetInteger("GLOBAL", "Drivers", 0));
+            Installer("Rev=B.02.01-SR2\r\n").Uninstall(new Hashtable());
         }
 
         [Theory]

@@ -79,6 +79,35 @@ namespace Brinonex.Tests
         }
 
         [Fact]
+        public void EventsFromAWorkerThreadBringTheHandlersAnswersBack()
+        {
+            DevDrvModuleControlInteropCls module = new DevDrvModuleControlInteropCls();
+            Assert.NotEqual(IntPtr.Zero, module.Handle);
+            module.OnRegisterRawData += (type, id, description, unit, pointsPerSec, slope, store, integrateable) => false;
+            module.OnUnregisterRawData += (type, id) => false;
+            module.OnRawData += (type, id, x, y) => false;
+            module.OnCommand += (int id, ref string p1, ref string p2, ref string p3, ref string p4, out int ret) =>
+            {
+                p1 = null;
+                p2 = "two";
+                ret = id;
+            };
+            bool[] answers = null;
+            string[] parameters = { "1", "2", "3", "4" };
+            int code = -1;
+            Thread worker = new Thread(() =>
+            {
+                answers = new[] { module.FireOnRegisterRawData(0, 0, "", "", 1, 1, false, false), module.FireOnUnregisterRawData(0, 0), module.FireOnRawData(0, 0, "", "") };
+                module.FireOnCommand(7, ref parameters[0], ref parameters[1], ref parameters[2], ref parameters[3], out code);
+            });
+            worker.Start();
+            while (worker.IsAlive) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.Equal(new[] { false, false, false }, answers);
+            Assert.Equal(new[] { null, "two", "3", "4" }, parameters);
+            Assert.Equal(7, code);
+        }
+
+        [Fact]
         public void SettingAMethodRegistersTheSevenChannelsWithItsStoreFlags()
         {
             using (LoadedModule m = new LoadedModule())

@@ -55,7 +55,7 @@ namespace Brinonex.Tests
                 panelTop = container.Form.Controls.OfType<SamplePanel>().Single().Top;
                 container.Close();
             };
-            container.ShowModal(System.IntPtr.Zero, "TITLE=Detector|OK_BUTTON_TEXT=Go|HELP_BUTTON=HIDE|CANCEL_BUTTON=DISABLE");
+            container.ShowModal(System.IntPtr.Zero, "TITLE=Detector|OK_BUTTON|OK_BUTTON_TEXT=Go|HELP_BUTTON=HIDE|CANCEL_BUTTON=DISABLE");
             Assert.Equal("Detector", title);
             Assert.Equal(5, panelTop);
             Assert.Equal("Go", buttons[0].Text);

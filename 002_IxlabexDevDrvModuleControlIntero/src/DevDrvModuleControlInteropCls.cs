@@ -103,8 +103,7 @@ namespace Ixlabex.DevDrvModuleControlInterop
                         // Invoke passes these by position, so the order must match the delegate's
                         // parameter list.
                         object[] p = { iRawDataType, iRawDataID, sDescription, sUnit, fPointsPerSec, dSlope, bStore, bIntegrateable };
-                        this.Invoke(d, p);
-                        bRes = true;
+                        bRes = (bool)this.Invoke(d, p);
                     }
                     else
                     {
@@ -130,8 +129,7 @@ namespace Ixlabex.DevDrvModuleControlInterop
                     {
                         OnUnregisterRawDataEventHandler d = OnUnregisterRawData;
                         object[] p = { iRawDataType, iRawDataID };
-                        this.Invoke(d, p);
-                        bRes = true;
+                        bRes = (bool)this.Invoke(d, p);
                     }
                     else
                     {
@@ -157,8 +155,7 @@ namespace Ixlabex.DevDrvModuleControlInterop
                     {
                         OnRawDataEventHandler d = OnRawData;
                         object[] p = { iRawDataType, iRawDataID, sXData, sYData };
-                        this.Invoke(d, p);
-                        bRes = true;
+                        bRes = (bool)this.Invoke(d, p);
                     }
                     else
                     {
@@ -272,10 +269,10 @@ namespace Ixlabex.DevDrvModuleControlInterop
                         // Control.Invoke writes the handler's ref and out results back into p, so
                         // they are read from the array, not from the locals passed in. Indexes 1
                         // to 4 and 5 follow the order p was built in.
-                        sParam1 = p[1].ToString();
-                        sParam2 = p[2].ToString();
-                        sParam3 = p[3].ToString();
-                        sParam4 = p[4].ToString();
+                        sParam1 = (string)p[1];
+                        sParam2 = (string)p[2];
+                        sParam3 = (string)p[3];
+                        sParam4 = (string)p[4];
                         iReturnCode = Convert.ToInt32(p[5]);
                     }
                     else

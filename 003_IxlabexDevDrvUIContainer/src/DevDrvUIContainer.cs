@@ -56,6 +56,7 @@ namespace Ixlabex.DevDrvUIContainer
                 ContainerForm.m_UserControlType = null;
                 ContainerForm.m_UserControl = null;
                 ContainerForm.m_DevDrvUI = null;
+                ContainerForm.m_DevDrvUIEvents = null;
 
                 string sFullFileName = AppDomain.CurrentDomain.BaseDirectory;
                 sFullFileName=sFullFileName.Trim();

@@ -175,6 +175,7 @@ namespace Ixlabex.DevDrvUIContainer
 					{
 						//Decompose Tuple
 						astrTuples = strTuple.Split('=');
+						if (astrTuples.Length < 2) continue;
 							//Form title
 						if ("TITLE"==astrTuples[0]) this.Text = astrTuples[1];
 						
@@ -336,6 +337,7 @@ namespace Ixlabex.DevDrvUIContainer
 
 					//Setup the connection to the user interface class
 					m_DevDrvUIEvents.OnCommand +=new OnCommandEventHandler(this.UserControl_OnCommand);
+					bReturnValue = true;
 				}
 				else
 				{

@@ -59,7 +59,15 @@ namespace GaldaRex
             base.Uninstall(savedState);
 
             String strWinDir = Context.Parameters["WinDir"];
-            DRIVERS_INI = GetDriversINI();
+            try
+            {
+                DRIVERS_INI = GetDriversINI();
+            }
+            catch (Exception)
+            {
+                // The host is gone already, and with it the drivers.ini that held the entry.
+                return;
+            }
             DrvIniFile = new IniFile(DRIVERS_INI);
 
             if (SearchIniEntry())

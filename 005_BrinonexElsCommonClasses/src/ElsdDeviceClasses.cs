@@ -84,11 +84,7 @@ namespace Brinonex.Els.CommonClasses
         BAR = 0,
         PASCAL = 1,
         PSI = 2,
-        /// <summary>
-        /// _LAST is 3 while the last named unit is 2, so a loop up to _LAST also reaches a value
-        /// with no name.
-        /// </summary>
-        _LAST = 3,
+        _LAST = 2,
     };
 
     public enum g_RawDataID

@@ -496,7 +496,8 @@ namespace Brinonex.Els.CommonClasses
                             {
                                 m_bTimeTable = false;
                             }
-                            if (!m_bTimeTable)
+                            // The TimeTable end tag itself is not counted, like its start tag.
+                            else if (!m_bTimeTable)
                             {
                                 if ((m_sReportEntryName == m_sCurrNodeName) &&
                                     (m_iReportEntryLevel == m_iCurNodeLevel))
@@ -535,11 +536,8 @@ namespace Brinonex.Els.CommonClasses
                                                 m_sReportEntry = string.Format(sText, m_reportEntry.sDescription, m_reportEntry.dValue, m_reportEntry.sUnit);
                                                 break;
                                             case (int)g_ReportEntryType.DESCRIPTION_TEXT:
-                                                // Value text is pasted into the format string
-                                                // itself, so braces in translated text would break
-                                                // string.Format.
-                                                sText = sIndent + "{0,-" + uiNormColumnSize.ToString() + "} : " + m_reportEntry.sValue + "\n";
-                                                m_sReportEntry = string.Format(sText, m_reportEntry.sDescription);
+                                                sText = sIndent + "{0,-" + uiNormColumnSize.ToString() + "} : {1}\n";
+                                                m_sReportEntry = string.Format(sText, m_reportEntry.sDescription, m_reportEntry.sValue);
                                                 break;
                                             case (int)g_ReportEntryType.DESCRIPTION_RTEXT:
                                                 sText = sIndent + "{0,-" + uiNormColumnSize.ToString() + "} : {1,10}\n";
@@ -969,6 +967,7 @@ namespace Brinonex.Els.CommonClasses
             string drawString = "-";
             Size stringsize = TextRenderer.MeasureText(drawString, font);
             Size count_vals = TextRenderer.MeasureText(sColumnText, font);
+            font.Dispose();
 
             return (uiColumnSize - ((uint)(((count_vals.Width - (stringsize.Width/2)) / (stringsize.Width/2)) - sColumnText.Length)));
         }

@@ -1885,7 +1885,9 @@ namespace Brinonex.Els.DevDrvModuleControl
                                     iState = 2;
                                     raSample[iIdx].iY = 0;
                                     long uiIdx = m_uiTimestampOverflows * 65536L + uiTimestamp - riReceivedDataPoints + iIdx;
-                                    if (uiIdx < m_uiTotalDataPoints)
+                                    // A repeat can bring back samples counted already, so only a
+                                    // drop of more than half the counter range is a wrap.
+                                    if (uiIdx + 32768 < m_uiTotalDataPoints)
                                     {
                                         m_uiTimestampOverflows++;
                                         uiIdx += 65536;

@@ -227,12 +227,14 @@ namespace Brinonex.Els.DevDrvModuleControl
 								RegistryKey rk = sw.OpenSubKey("BRINONEX_ELS");
 								Object oFlags = new Object();
 								oFlags = rk.GetValue("DEBUG");
+								rk.Close();
 								if (1 == (1 & (int)oFlags)) DEBUG = true;
 								if (4 == (4 & (int)oFlags)) SWAP_MODEL_VERSION = true;
 								if (8 == (8 & (int)oFlags)) UNLOCKKEYPAD = true;
 								break;
 							}
 						}
+						sw.Close();
 					}
 					catch (Exception e)
 					{
@@ -536,8 +538,8 @@ namespace Brinonex.Els.DevDrvModuleControl
 				{
 					try
 					{
-						// Any open port is closed and a new ComForm is built, so a reconnect
-						// starts from a fresh port and buffer.
+						// Any open port is closed and the old ComForm disposed; a new one is built,
+						// so a reconnect starts from a fresh port and buffer.
 						if (bConnect)
 						{
 							m_bDisconnected = false;
@@ -545,6 +547,7 @@ namespace Brinonex.Els.DevDrvModuleControl
 							{
 								m_ComForm.serialPort.Close();
 							}
+							m_ComForm.Dispose();
 
 							m_ComForm = new ComForm();
 							m_ComForm.g_ModuleControl = this;

@@ -236,9 +236,9 @@ namespace Brinonex.Els.DevDrvUI
                 ComPortComboBox.SelectedIndex = 0;
             }
             
-            // The stored value is the localized display text. A file saved under another UI
-            // culture won't match, so it falls back to Standard.
-            index = ModelVersionComboBox.Items.IndexOf(m_Config.ModelVersion.sValue);
+            // The stored value is the model's number, 0 Standard and 1 Ice, in the order the
+            // constructor lists them; the display text depends on the UI culture.
+            index = (int)m_Config.ModelVersion.dValue;
             if (index >= 0)
             {
                 ModelVersionComboBox.SelectedIndex = index;
@@ -254,8 +254,11 @@ namespace Brinonex.Els.DevDrvUI
             // check whether we have seen an EXDCD
             if (m_Config.m_bConnected == false || m_Config.ModelVersion.uiEntryEnabled == 0)
             {
-                // The group is only ever disabled in this class and is never re-enabled.
                 ModuleConfGroupBox.Enabled = false;
+            }
+            else
+            {
+                ModuleConfGroupBox.Enabled = true;
             }
 
             return true;

@@ -31,6 +31,7 @@ namespace Ixlabex.DevDrvIF.Diagnostics
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -45,6 +46,7 @@ namespace Ixlabex.DevDrvIF.Diagnostics
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
@@ -65,10 +67,11 @@ namespace Ixlabex.DevDrvIF.Diagnostics
             }
             catch (Exception ex)
             {
-                // A failed enter is traced only when the instance was built with a ScopeTracer.
-                // The constructor still returns normally.
+                // A failed enter is traced only when the instance was built with a ScopeTracer,
+                // and passed on, so the constructor throws and no caller runs unlocked.
                 if (m_ScopeTracer != null)
                     InternalTraceEvent("LOCK FAILED: " + m_strLockName + "(Exception=" + ex.Message + ")");
+                throw;
             }
         }
 
@@ -129,7 +132,7 @@ namespace Ixlabex.DevDrvIF.Diagnostics
         private string GetTimeStamp()
         {
             DateTime timeNow = DateTime.Now;
-            return timeNow.ToShortDateString() + " " + DateTime.Now.ToLongTimeString();
+            return timeNow.ToShortDateString() + " " + timeNow.ToLongTimeString();
         }
         #endregion
 

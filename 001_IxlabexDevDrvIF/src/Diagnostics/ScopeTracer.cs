@@ -413,7 +413,7 @@ namespace Ixlabex.DevDrvIF.Diagnostics
         {
             // Local time in the current culture's short date and long time formats.
             DateTime timeNow = DateTime.Now;
-            return timeNow.ToShortDateString() + " " + DateTime.Now.ToLongTimeString();
+            return timeNow.ToShortDateString() + " " + timeNow.ToLongTimeString();
         }
         #endregion
 
