@@ -53,6 +53,12 @@ namespace Brinonex.Tests
             return owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
         }
 
+        /// <summary>The X values of every signal batch the module has raised, in order.</summary>
+        static long[] SampleTimes(LoadedModule m)
+        {
+            return m.Seen("raw 2 0").SelectMany(r => r.Split(' ')[3].Split('|')).Select(long.Parse).ToArray();
+        }
+
         static Method QuickMethod(LoadedModule m, double stopTime)
         {
             Method method = m.Get<Method>(4);
@@ -243,7 +249,7 @@ namespace Brinonex.Tests
                 Connect(m, device.Port);
                 Assert.True(m.Pump(() => m.Seen("raw 2 0").Length >= 3));
                 Assert.Equal(milliseconds, m.Module.GetNumberParam((int)g_Param.enMethodParams__UsePosttime__dValue));
-                long[] x = m.Seen("raw 2 0").SelectMany(r => r.Split(' ')[3].Split('|')).Select(long.Parse).ToArray();
+                long[] x = SampleTimes(m);
                 Assert.Equal(65531L * milliseconds, x[0]);
                 Assert.All(x.Skip(1).Zip(x, (later, earlier) => later - earlier), step => Assert.Equal(milliseconds, step));
             }
@@ -258,7 +264,7 @@ namespace Brinonex.Tests
                 m.Set(0, m.Get<Method>(0));
                 Connect(m, device.Port);
                 Assert.True(m.Pump(() => device.Received("81 ") && m.Seen("raw 2 0").Length >= 4, 15));
-                long[] x = m.Seen("raw 2 0").SelectMany(r => r.Split(' ')[3].Split('|')).Select(long.Parse).ToArray();
+                long[] x = SampleTimes(m);
                 Assert.All(x, time => Assert.InRange(time, 0, 60000));
             }
         }
